@@ -14,9 +14,9 @@ namespace valmetra.Tools.PDF.Service
             string[] cmds;
             int result;
 
-            foreach (string str in Environment.GetCommandLineArgs())
+            foreach (string arg in Environment.GetCommandLineArgs())
             {
-                Console.WriteLine("Arg: " + str);
+                Console.WriteLine("Arg: " + arg);
             }
 
             cmds = Environment.GetCommandLineArgs();
@@ -37,10 +37,10 @@ namespace valmetra.Tools.PDF.Service
             {
                 string directoryName = Path.GetDirectoryName(file);
                 // The XML lands beside the PDF, e.g. C:\in\a.pdf gives C:\in\a.xml.
-                string str2 = Path.GetFileNameWithoutExtension(file) + ".xml";
+                string xmlName = Path.GetFileNameWithoutExtension(file) + ".xml";
                 try
                 {
-                    valmetra.Tools.Pdf.PdfHelper.ExtractZUGFeRD(file, Path.Combine(directoryName, str2));
+                    valmetra.Tools.Pdf.PdfHelper.ExtractZUGFeRD(file, Path.Combine(directoryName, xmlName));
                 }
                 catch (Exception exception1)
                 {

@@ -42,11 +42,10 @@ namespace valmetra.Tools.PDF.Service
                 {
                     valmetra.Tools.Pdf.PdfHelper.ExtractZUGFeRD(file, Path.Combine(directoryName, xmlName));
                 }
-                catch (Exception exception1)
+                catch (Exception exception)
                 {
                     // The failure is only printed, so "fertig" still follows.
-                    ProjectData.SetProjectError(exception1);
-                    Exception exception = exception1;
+                    ProjectData.SetProjectError(exception);
                     Console.WriteLine(exception.Message);
                     ProjectData.ClearProjectError();
                 }
